@@ -30,10 +30,10 @@ namespace SyriTix
         public enum Mode
         {
             MANUAL,
-            PARKING,
             AUTHORIZED,
             OWNER,
-            ANYONE
+            ANYONE,
+            PARKING
         }
 
         private static LinkedList<Mode> modes;
@@ -61,8 +61,11 @@ namespace SyriTix
                         case Mode.ANYONE: return true;
                         case Mode.AUTHORIZED:
                             AuthComponent auth = obj?.GetComponent<AuthComponent>();
-                            return auth.IsAuthorized(user, AccessType.ConsumerAccess);
-                        case Mode.OWNER: return obj.Creator != null && obj.Creator.Equals(user);
+                            if (auth.IsAuthorized(user, AccessType.ConsumerAccess)) return true;
+                            break;
+                        case Mode.OWNER:
+                            if (obj.Creator != null && obj.Creator.Equals(user)) return true;
+                            break;
                         default: return false;
                     }
                 }
