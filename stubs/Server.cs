@@ -116,8 +116,7 @@ namespace Host
             {
                 case "left": return obj.OnActLeft(context);
                 case "right": return obj.OnActRight(context);
-                case "interact": return obj.OnActInteract(context);
-                default: throw new ArgumentException("no such click: " + click);
+                default: return obj.OnActInteract(context);
             }
         }
 
