@@ -79,7 +79,6 @@ namespace Eco.Shared.Math
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
         public float X { get { return this.x; } }
-        public float Y { get { return this.y; } }
         public float Z { get { return this.z; } }
 
         public static float Distance(Vector3 a, Vector3 b)
