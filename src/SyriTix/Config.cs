@@ -28,7 +28,7 @@ namespace SyriTix
                     var pair = item.Substring(0, item.IndexOf('='));
                     var value = item.Substring(item.IndexOf('=') + 1);
 
-                    configMap.Add(pair, value);
+                    configMap[pair] = value;
                 }
             }
         }

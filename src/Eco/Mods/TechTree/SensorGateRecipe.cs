@@ -46,7 +46,7 @@ namespace Eco.Mods.TechTree
             };
             this.LaborInCalories = CreateLaborInCaloriesValue(500, typeof(MechanicsSkill));
             this.ExperienceOnCraft = 10;
-            this.CraftMinutes = CreateCraftTimeValue(typeof(SensorGateRecipe), 50, typeof(ElectronicsSkill), typeof(MechanicsParallelSpeedTalent), typeof(MechanicsFocusedSpeedTalent));
+            this.CraftMinutes = CreateCraftTimeValue(typeof(SensorGateRecipe), 50, typeof(MechanicsSkill), typeof(MechanicsParallelSpeedTalent), typeof(MechanicsFocusedSpeedTalent));
 
             this.Initialize(Localizer.DoStr("Sensor Gate"), typeof(SensorGateRecipe));
             CraftingComponent.AddRecipe(typeof(MachinistTableObject), this);

@@ -58,8 +58,8 @@ namespace Eco.Mods.TechTree
             base.OnCreate();
             Vector3i pos = this.Position3i;
 
-            float hightPow = this.Rotation.Right.Z;
-            float widthPow = this.Rotation.Right.X;
+            float hightPow = (float)Math.Round(this.Rotation.Right.Z);
+            float widthPow = (float)Math.Round(this.Rotation.Right.X);
 
             pos.Z -= (int)widthPow;
             pos.X += (int)hightPow;
