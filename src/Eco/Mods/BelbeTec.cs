@@ -280,7 +280,7 @@ namespace Eco.Mods.TechTree
             }
             else {
                 // GetOr defaults to false, so the first toggle on a fresh object opens it.
-                this.SetAnimatedState("Open", !(bool)this.AnimatedStates.GetOr("Open", (object)false));
+                this.SetAnimatedState(STATE, !this.AnimatedStates.GetOr(STATE, false));
                 return InteractResult.NoOp;
             }
         }
