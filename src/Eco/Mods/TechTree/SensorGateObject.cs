@@ -87,13 +87,13 @@ namespace Eco.Mods.TechTree
                 return InteractResult.NoOp; // nothing happens
             }
 
-            User player = context.Player.User;
+            User user = context.Player.User;
 
-            if (sensorMode.Equals(Sensor.Mode.PARKING) && this.Creator != null && !Creator.Equals(player))
+            if (sensorMode.Equals(Sensor.Mode.PARKING) && this.Creator != null && !Creator.Equals(user))
             {
                 if (Trading.pay(this, context.Player))
                 {
-                    grantedList.Add(player);
+                    grantedList.Add(user);
                     this.SetAnimatedState(STATE, true);
                 }
 
