@@ -58,21 +58,21 @@ namespace Eco.Mods.TechTree
             base.OnCreate();
             Vector3i pos = this.Position3i;
 
-            float hightPow = (float)Math.Round(this.Rotation.Right.Z);
-            float widthPow = (float)Math.Round(this.Rotation.Right.X);
+            float rightZ = (float)Math.Round(this.Rotation.Right.Z);
+            float rightX = (float)Math.Round(this.Rotation.Right.X);
 
-            pos.Z -= (int)widthPow;
-            pos.X += (int)hightPow;
+            pos.Z -= (int)rightX;
+            pos.X += (int)rightZ;
         if (World.World.GetBlock(pos).ToString().Contains("Wall"))
             {
-                pos.Z -= (int)widthPow;
-                pos.X += (int)hightPow;
+                pos.Z -= (int)rightX;
+                pos.X += (int)rightZ;
                 if (!World.World.GetBlock(pos).ToString().Contains("Wall"))
                 {
-                    Vector3 englePos = this.Position;
-                    englePos.z -= widthPow * 0.3f;
-                    englePos.x += hightPow * 0.3f;
-                    this.Position = englePos;
+                    Vector3 position = this.Position;
+                    position.z -= rightX * 0.3f;
+                    position.x += rightZ * 0.3f;
+                    this.Position = position;
                 }
             }
         }
