@@ -25,10 +25,10 @@ namespace SyriTix
                         continue;
                     }
 
-                    var pair = item.Substring(0, item.IndexOf('='));
+                    var key = item.Substring(0, item.IndexOf('='));
                     var value = item.Substring(item.IndexOf('=') + 1);
 
-                    configMap[pair] = value;
+                    configMap[key] = value;
                 }
             }
         }
