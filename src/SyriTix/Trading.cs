@@ -26,8 +26,8 @@ namespace SyriTix
             float.TryParse(Text, out payment);
             // Moves the amount from the player's account to the object's account in the object's
             // currency, naming the object's creator as recipient.
-            bool paybool = Transfers.TryTransferNow(TransferType.Payment, player.User.BankAccount, ObjAccount, currency, payment, player.User, obj.Creator, Localizer.DoStr(""), Localizer.DoStr("Parking '" + name + "'"), true, true, false, false).Success;
-            if (paybool) return true;
+            bool paid = Transfers.TryTransferNow(TransferType.Payment, player.User.BankAccount, ObjAccount, currency, payment, player.User, obj.Creator, Localizer.DoStr(""), Localizer.DoStr("Parking '" + name + "'"), true, true, false, false).Success;
+            if (paid) return true;
             else
             {
                 player.Msg(Localizer.DoStr("Not enough money to pay for entrance: " + payment.ToString() + " " + currency.Name), MessageCategory.Error);
